@@ -278,6 +278,7 @@ public class GameTests
         Scene.Run(0.6f);
         Assert.True(g.control.startButton.activeSelf);
         Assert.Equal("-----------", Label<RoundText>().Trim());
+        Assert.Equal(0, g.control.soul);
     }
 
     [Fact]
