@@ -76,7 +76,7 @@ namespace UnityEngine
                 clone.components.Add(copy);
                 map[c] = copy;
             }
-            foreach (var child in transform.children.ToList()) child.gameObject.Clone(clone, map);
+            foreach (var child in transform.children) child.gameObject.Clone(clone, map);
             return clone;
         }
     }
