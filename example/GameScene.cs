@@ -21,6 +21,7 @@ public class GameScene
         var camera = new GameObject("Main Camera").AddComponent<Camera>();
         camera.pixelWidth = 1280;
         camera.pixelHeight = 720;
+        camera.orthographicSize = 12;
         Box(new GameObject("wall") { tag = "wall" }, 0, 11.5f, 42, 1, false);
         Box(new GameObject("wall") { tag = "wall" }, 0, -11.5f, 42, 1, false);
         Box(new GameObject("wall") { tag = "wall" }, -20.5f, 0, 1, 24, false);

@@ -154,13 +154,11 @@ public class New_player : MonoBehaviour
         }
         if(GetComponent<SpriteRenderer>().flipX==true)
         {
-        // Screen pixels minus half the screen size put the mouse relative to screen centre, then
-        // the world spawn point is subtracted; units are mixed, so aim is exact only near the
-        // world origin at small offsets.
-        skillA_direction = new Vector2((Input.mousePosition.x-((Camera.main.pixelWidth-0.9f) / 2))-spawn.x,Input.mousePosition.y-Camera.main.pixelHeight/2-spawn.y).normalized;
+        // The spawn point is put on the screen, so the shot flies from it at the mouse cursor.
+        skillA_direction = ((Vector2)(Input.mousePosition-Camera.main.WorldToScreenPoint(spawn))).normalized;
 
         }else{
-        skillA_direction = new Vector2((Input.mousePosition.x-((Camera.main.pixelWidth+0.9f) / 2))-spawn.x,Input.mousePosition.y-Camera.main.pixelHeight/2-spawn.y).normalized;
+        skillA_direction = ((Vector2)(Input.mousePosition-Camera.main.WorldToScreenPoint(spawn))).normalized;
         }
         // The projectile reads skillA_direction in its own Start, so the static must be set before
         // this Instantiate and before another shot overwrites it.
@@ -226,9 +224,9 @@ public class New_player : MonoBehaviour
     {
         // Flip only when the mouse is over 100 pixels past the player, leaving a dead zone so
         // facing does not flicker.
-        if(Input.mousePosition.x-Camera.main.pixelWidth/2>transform.position.x+100){//站左往右
+        if(Input.mousePosition.x>Camera.main.WorldToScreenPoint(transform.position).x+100){//站左往右
             GetComponent<SpriteRenderer>().flipX=false;
-        }else if(Input.mousePosition.x-Camera.main.pixelWidth/2<transform.position.x-100){
+        }else if(Input.mousePosition.x<Camera.main.WorldToScreenPoint(transform.position).x-100){
             GetComponent<SpriteRenderer>().flipX=true;
         }
     }

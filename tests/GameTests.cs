@@ -28,14 +28,8 @@ public class GameTests
     MonsterBehavior[] Monsters() => g.InPlay().Select(o => o.GetComponent<MonsterBehavior>()).Where(m => m != null).ToArray();
     string Label<T>() where T : Component => g.Find<T>().GetComponent<Text>().text;
 
-    /// <summary>Puts the mouse where the next shot flies at the target.</summary>
-    void AimAt(Vector2 target)
-    {
-        Vector2 p = g.player.transform.position;
-        float side = g.player.GetComponent<SpriteRenderer>().flipX ? -0.9f : 0.9f;
-        float x = p.x + side, y = p.y + 0.85f;
-        Input.mousePosition = new Vector3((1280 + side) / 2 + x + 10 * (target.x - x), 360 + y + 10 * (target.y - y), 0);
-    }
+    /// <summary>Puts the mouse on the target as the screen shows it: 30 pixels a unit, the origin at its centre.</summary>
+    void AimAt(Vector2 target) => Input.mousePosition = new Vector3(640 + 30 * target.x, 360 + 30 * target.y, 0);
 
     /// <summary>Fires at the monster while held, until it is hit.</summary>
     bool ShootUntilHit(MonsterBehavior m, float seconds)
@@ -95,7 +89,13 @@ public class GameTests
     public void MouseShotHurtsKnocksBackAndAngersAMonster()
     {
         g.Click("start");
-        Scene.Run(3.5f);
+        AimAt(new Vector2(20, 0));
+        Input.Hold(KeyCode.D);
+        Scene.Run(1);
+        Input.Hold();
+        AimAt(new Vector2(0, 0));
+        Scene.Run(2.5f);
+        Assert.True(g.player.GetComponent<SpriteRenderer>().flipX);
         var m = Monsters().First();
         m.anger = 0;
         Assert.True(ShootUntilHit(m, 5));

@@ -18,7 +18,16 @@ namespace UnityEngine
     public class Camera : Component
     {
         public int pixelWidth, pixelHeight;
+        /// <summary>Half the height of the view, in world units.</summary>
+        public float orthographicSize = 5;
         public static Camera main => Scene.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+
+        /// <summary>Pixels from the screen's bottom left; the camera looks straight down at its position.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            float scale = pixelHeight / (2 * orthographicSize);
+            return new Vector3(pixelWidth / 2f + (p.x - transform.position.x) * scale, pixelHeight / 2f + (p.y - transform.position.y) * scale, 0);
+        }
     }
 }
 
