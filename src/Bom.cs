@@ -10,7 +10,7 @@ public class Bom : MonoBehaviour
     public Rigidbody2D rd;
     public Animator an;
     public float speed = 20;
-    private Vector2 attract_direction;
+    private Vector2 attack_direction;
     public float timer = 3;
     public float boomtime = 0.3f;
     private bool boom;
@@ -37,20 +37,20 @@ public class Bom : MonoBehaviour
         }
     }
     private void Toface() {
-        if (attract_direction.x > 0)
+        if (attack_direction.x > 0)
         {
 
             // Same angle mapping as Monkey_skillA.Toface: art offset of 45 degrees, and Atan only
             // handles x > 0.
-            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attract_direction.y / attract_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
         }
-        else if (attract_direction.x == 0 && attract_direction.y >= 0)
+        else if (attack_direction.x == 0 && attack_direction.y >= 0)
         {
 
             transform.rotation = Quaternion.Euler(0, 0, 45);
 
         }
-        else if (attract_direction.x == 0 && attract_direction.y < 0)
+        else if (attack_direction.x == 0 && attack_direction.y < 0)
         {
 
             transform.rotation = Quaternion.Euler(0, 0, 225);
@@ -59,7 +59,7 @@ public class Bom : MonoBehaviour
         else
         {
 
-            transform.rotation = Quaternion.Euler(0, 0, 135+Mathf.Atan(attract_direction.y / attract_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, 135+Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
 
         }
     }
@@ -80,8 +80,8 @@ public class Bom : MonoBehaviour
         if (col.gameObject.tag == "ControlCenter") {
             ControlCenter = col.gameObject.GetComponent<ControlCenter>();
             // Aimed at the player with up to ±1.5 units of jitter per axis.
-            attract_direction = new Vector2(ControlCenter.PlayerTransform.position.x - transform.position.x + Random.Range(-1.5f, 1.5f), ControlCenter.PlayerTransform.position.y - transform.position.y + Random.Range(-1.5f, 1.5f));
-            rd.velocity = (attract_direction.normalized) * speed;
+            attack_direction = new Vector2(ControlCenter.PlayerTransform.position.x - transform.position.x + Random.Range(-1.5f, 1.5f), ControlCenter.PlayerTransform.position.y - transform.position.y + Random.Range(-1.5f, 1.5f));
+            rd.velocity = (attack_direction.normalized) * speed;
             Toface();
         }
 

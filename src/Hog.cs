@@ -5,42 +5,42 @@ using UnityEngine;
 /// </summary>
 public class Hog : MonsterBehavior
 {
-    private float Attracting_timer = 0.5f;
-    private bool Attracting;
-    private Vector3 attract_dircetion;
+    private float Attacking_timer = 0.5f;
+    private bool Attacking;
+    private Vector3 attack_direction;
 
     void Start()
     {
         StartData(3, 3f);
     }
-    protected override void LaunchAnAttract() {
-        Attracting = true;
+    protected override void LaunchAnAttack() {
+        Attacking = true;
         // player_position is the offset from hog to player, set each frame by AngerAlertControl.
-        attract_dircetion = player_position.normalized * 40;
-        rd.velocity = attract_dircetion;
+        attack_direction = player_position.normalized * 40;
+        rd.velocity = attack_direction;
 
     }
     void Update()
     {
         if (foundCC)
         {
-            if (Attracting)
+            if (Attacking)
             {
-                Attracting_timer -= Time.deltaTime;
+                Attacking_timer -= Time.deltaTime;
                 // Velocity is reapplied every frame so physics and collisions don't cut the charge
                 // short.
-                rd.velocity = attract_dircetion;
-                if (Attracting_timer <= 0)
+                rd.velocity = attack_direction;
+                if (Attacking_timer <= 0)
                 {
                     an.SetBool("att", false);
-                    Attracting = false;
+                    Attacking = false;
                     // Resets to 0.5 s so the next charge lasts as long.
-                    Attracting_timer = 0.5f;
+                    Attacking_timer = 0.5f;
                     rd.velocity = new Vector2(0, 0);
                 }
             }
             AngerAlertControl();
-            AttractControl();
+            AttackControl();
             BehaviorControl();
             Dead(1);
             TurnArround();

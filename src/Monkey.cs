@@ -13,7 +13,7 @@ public class Monkey : MonsterBehavior
     {
         StartData(2, 1.5f);
     }
-    protected override void LaunchAnAttract()
+    protected override void LaunchAnAttack()
     {
         Vector3 scpos;
         if (face == Face.Left)
@@ -46,7 +46,7 @@ public class Monkey : MonsterBehavior
         if (foundCC)
         {
             AngerAlertControl();
-            AttractControl();
+            AttackControl();
             BehaviorControl();
             Dead(1);
             TurnArround();

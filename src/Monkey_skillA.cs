@@ -12,7 +12,7 @@ public class Monkey_skillA : MonoBehaviour
     public Rigidbody2D rd;
     public Animator an;
     private bool boom;
-    private Vector2 attract_direction;
+    private Vector2 attack_direction;
     public float speed = 15f;
     void Start()
     {
@@ -21,20 +21,20 @@ public class Monkey_skillA : MonoBehaviour
     }
     private void Toface()
     {
-        if (attract_direction.x > 0)
+        if (attack_direction.x > 0)
         {
 
             // Sprite art points at 45 degrees, so 45 is subtracted from the direction angle; Atan
             // only covers right-pointing vectors.
-            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attract_direction.y / attract_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
         }
-        else if (attract_direction.x == 0 && attract_direction.y >= 0)
+        else if (attack_direction.x == 0 && attack_direction.y >= 0)
         {
 
             transform.rotation = Quaternion.Euler(0, 0, 45);
 
         }
-        else if (attract_direction.x == 0 && attract_direction.y < 0)
+        else if (attack_direction.x == 0 && attack_direction.y < 0)
         {
 
             transform.rotation = Quaternion.Euler(0, 0, 225);
@@ -45,7 +45,7 @@ public class Monkey_skillA : MonoBehaviour
 
             // For x < 0, Atan gives the angle mirrored about 180, so 135 = 180 - 45 applies the
             // same 45-degree art offset.
-            transform.rotation = Quaternion.Euler(0, 0, 135 + Mathf.Atan(attract_direction.y / attract_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, 135 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
 
         }
     }
@@ -82,8 +82,8 @@ public class Monkey_skillA : MonoBehaviour
             ControlCenter = col.gameObject.GetComponent<ControlCenter>();
             // Aims at the player with up to ±1.5 units of random offset on each axis, so multiple
             // projectiles spread out.
-            attract_direction = new Vector2(ControlCenter.PlayerTransform.position.x - transform.position.x + Random.Range(-1.5f, 1.5f), ControlCenter.PlayerTransform.position.y - transform.position.y + Random.Range(-1.5f, 1.5f));
-            rd.velocity = (attract_direction.normalized) * speed;
+            attack_direction = new Vector2(ControlCenter.PlayerTransform.position.x - transform.position.x + Random.Range(-1.5f, 1.5f), ControlCenter.PlayerTransform.position.y - transform.position.y + Random.Range(-1.5f, 1.5f));
+            rd.velocity = (attack_direction.normalized) * speed;
             Toface();
         }
     }

@@ -131,10 +131,10 @@ public class MonsterBehavior : MonoBehaviour
     /// <summary>
     /// No attack by default; subclasses override it.
     /// </summary>
-    protected virtual void LaunchAnAttract()
+    protected virtual void LaunchAnAttack()
     {
     }
-    protected virtual void AttractControl()
+    protected virtual void AttackControl()
     {
         atttime -= Time.deltaTime;
         if (alert)
@@ -146,7 +146,7 @@ public class MonsterBehavior : MonoBehaviour
                 {
                     immobile_timer = 2f;
                     atttime = 3f;
-                    LaunchAnAttract();
+                    LaunchAnAttack();
                     an.SetBool("att", true);
                 }
                 else {

@@ -14,7 +14,7 @@ public class SummonWolf : MonsterBehavior
     }
 
 
-    protected override void LaunchAnAttract()
+    protected override void LaunchAnAttack()
     {
         
         Vector3 scpos;
@@ -35,7 +35,7 @@ public class SummonWolf : MonsterBehavior
         if (foundCC)
         {
             AngerAlertControl();
-            AttractControl();
+            AttackControl();
             BehaviorControl();
             Dead(0);
             TurnArround();

@@ -8,9 +8,9 @@ public class Wolf : MonsterBehavior
     {
         StartData(3, 3f);
     }
-    protected override void LaunchAnAttract()
+    protected override void LaunchAnAttack()
     {
-        // Sets immobile_timer before AttractControl does, to the same 2 s.
+        // Sets immobile_timer before AttackControl does, to the same 2 s.
         immobile_timer = 2f;
         // A non-impulse force of 1000 in the player's direction gives a single-frame lunge.
         rd.AddForce(player_position.normalized*1000);
@@ -28,7 +28,7 @@ public class Wolf : MonsterBehavior
         if (foundCC)
         {
             AngerAlertControl();
-            AttractControl();
+            AttackControl();
             BehaviorControl();
             Dead(1);
             TurnArround();

@@ -17,9 +17,9 @@ public class WolfBoss2 : MonsterBehavior
     private bool isProtect = false;
     private float protect_CD = 6;
     private float isProtect_timer = 4;
-    private float Attracting_timer = 0.5f;
-    private bool Attracting;
-    private Vector2 attract_dircetion;
+    private float Attacking_timer = 0.5f;
+    private bool Attacking;
+    private Vector2 attack_direction;
     void Hp()
     {
         // The bar is scaled to hp/max_hp of its starting width, e.g. 15/30 halves it; out-of-range
@@ -99,10 +99,10 @@ public class WolfBoss2 : MonsterBehavior
     }
     private void Skill_dash()
     {
-        Attracting = true;
-        // A dash at speed 50 for Attracting_timer seconds, held by Update.
-        attract_dircetion = (player_position.normalized) * 50;
-        rd.velocity = attract_dircetion;
+        Attacking = true;
+        // A dash at speed 50 for Attacking_timer seconds, held by Update.
+        attack_direction = (player_position.normalized) * 50;
+        rd.velocity = attack_direction;
     }
     protected override void AngerAlertControl()
     {
@@ -136,7 +136,7 @@ public class WolfBoss2 : MonsterBehavior
             hp = 0;
         }
     }
-    protected override void AttractControl()
+    protected override void AttackControl()
     {
         atttime -= Time.deltaTime;
         if (alert)
@@ -194,14 +194,14 @@ public class WolfBoss2 : MonsterBehavior
     {
         if (foundCC)
         {
-            if (Attracting)
+            if (Attacking)
             {
-                Attracting_timer -= Time.deltaTime;
-                rd.velocity = attract_dircetion;
-                if (Attracting_timer <= 0)
+                Attacking_timer -= Time.deltaTime;
+                rd.velocity = attack_direction;
+                if (Attacking_timer <= 0)
                 {
-                    Attracting = false;
-                    Attracting_timer = 0.5f;
+                    Attacking = false;
+                    Attacking_timer = 0.5f;
                     rd.velocity = new Vector2(0, 0);
                 }
             }
@@ -209,7 +209,7 @@ public class WolfBoss2 : MonsterBehavior
             Hp();
             AngerAlertControl();
             // No attacks while shielded; movement decisions still run.
-            if (!isProtect) { AttractControl(); }
+            if (!isProtect) { AttackControl(); }
             BehaviorControl();
             // Ten souls on death.
             Dead(10);
