@@ -43,7 +43,7 @@ public class Hog : MonsterBehavior
             AttackControl();
             BehaviorControl();
             Dead(1);
-            TurnArround();
+            TurnAround();
         }
     }
 

@@ -49,7 +49,7 @@ public class Monkey : MonsterBehavior
             AttackControl();
             BehaviorControl();
             Dead(1);
-            TurnArround();
+            TurnAround();
         }
     }
 }

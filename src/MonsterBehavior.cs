@@ -157,7 +157,7 @@ public class MonsterBehavior : MonoBehaviour
         }
     }
 
-    protected void TurnArround()
+    protected void TurnAround()
     {
         // Faces left when level with the player, and flipX true means facing right.
         if(myTransform.position.x >= ControlCenter.PlayerTransform.position.x) {

@@ -174,11 +174,11 @@ public class New_player : MonoBehaviour
             skillZ_CD-=Time.deltaTime;
         }else if(skillZ_CD<=0&&Input.GetKeyDown(KeyCode.Space))
         {
-            Laumch_SkillZ();
+            Launch_SkillZ();
         }
     }
 
-    void Laumch_SkillZ()
+    void Launch_SkillZ()
     {
         skillZ_CD=5;
         // Healing can push hp above max_hp for one frame; Hp_bar_Control clamps it back to 10.

@@ -38,7 +38,7 @@ public class SummonWolf : MonsterBehavior
             AttackControl();
             BehaviorControl();
             Dead(0);
-            TurnArround();
+            TurnAround();
         }
     }
 }

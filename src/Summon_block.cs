@@ -116,26 +116,26 @@ public class Summon_block : MonoBehaviour
     IEnumerator wolf()
     {
         int i;
-        Vector2 summon_positoin=new Vector2(0,0);
+        Vector2 summon_position=new Vector2(0,0);
         // Same four-point choice as Summon; the boss appears there after a 3 s delay.
         switch(i=Random.Range(1,5))
             {
                 case 1:
-                        summon_positoin=new Vector2(A.transform.position.x,A.transform.position.y);
+                        summon_position=new Vector2(A.transform.position.x,A.transform.position.y);
                         break;
                 case 2:
-                        summon_positoin=new Vector2(B.transform.position.x,B.transform.position.y);
+                        summon_position=new Vector2(B.transform.position.x,B.transform.position.y);
                         break;
                 case 3:
-                        summon_positoin=new Vector2(C.transform.position.x,C.transform.position.y);
+                        summon_position=new Vector2(C.transform.position.x,C.transform.position.y);
                         break;  
                 case 4:
-                        summon_positoin=new Vector2(D.transform.position.x,D.transform.position.y);
+                        summon_position=new Vector2(D.transform.position.x,D.transform.position.y);
                         break;  
             }
         yield return new WaitForSeconds(3);
         if(ControlCenter.start==true){
-        Instantiate(WolfBoss,summon_positoin,Quaternion.identity);
+        Instantiate(WolfBoss,summon_position,Quaternion.identity);
         }
     }
 }

@@ -31,7 +31,7 @@ public class Wolf : MonsterBehavior
             AttackControl();
             BehaviorControl();
             Dead(1);
-            TurnArround();
+            TurnAround();
         }
     }
 }

@@ -213,7 +213,7 @@ public class WolfBoss2 : MonsterBehavior
             BehaviorControl();
             // Ten souls on death.
             Dead(10);
-            TurnArround();
+            TurnAround();
 
         }
     }
