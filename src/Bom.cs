@@ -42,7 +42,7 @@ public class Bom : MonoBehaviour
 
             // Same angle mapping as Monkey_skillA.Toface: art offset of 45 degrees, and Atan only
             // handles x > 0.
-            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / Mathf.PI);
         }
         else if (attack_direction.x == 0 && attack_direction.y >= 0)
         {
@@ -59,7 +59,7 @@ public class Bom : MonoBehaviour
         else
         {
 
-            transform.rotation = Quaternion.Euler(0, 0, 135+Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, 135+Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / Mathf.PI);
 
         }
     }

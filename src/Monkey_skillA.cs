@@ -26,7 +26,7 @@ public class Monkey_skillA : MonoBehaviour
 
             // Sprite art points at 45 degrees, so 45 is subtracted from the direction angle; Atan
             // only covers right-pointing vectors.
-            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, -45 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / Mathf.PI);
         }
         else if (attack_direction.x == 0 && attack_direction.y >= 0)
         {
@@ -45,7 +45,7 @@ public class Monkey_skillA : MonoBehaviour
 
             // For x < 0, Atan gives the angle mirrored about 180, so 135 = 180 - 45 applies the
             // same 45-degree art offset.
-            transform.rotation = Quaternion.Euler(0, 0, 135 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / 3.14159265f);
+            transform.rotation = Quaternion.Euler(0, 0, 135 + Mathf.Atan(attack_direction.y / attack_direction.x) * 180 / Mathf.PI);
 
         }
     }

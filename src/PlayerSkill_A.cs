@@ -25,13 +25,13 @@ public class PlayerSkill_A : MonoBehaviour
         // x over zero uses atan directly, x under zero adds 180 degrees to reach the left
         // half-plane, and x equal to zero is handled separately to avoid dividing by zero.
         if(New_player.skillA_direction.x>0){   //處理方向的一堆陰間除以0和負數的地方
-            transform.rotation=Quaternion.Euler(0,0, Mathf.Atan(New_player.skillA_direction.y/New_player.skillA_direction.x)*180/3.14159265f);
+            transform.rotation=Quaternion.Euler(0,0, Mathf.Atan(New_player.skillA_direction.y/New_player.skillA_direction.x)*180/Mathf.PI);
         }else if(New_player.skillA_direction.x==0&&New_player.skillA_direction.y>=0){
             transform.rotation=Quaternion.Euler(0,0, 90);
         }else if(New_player.skillA_direction.x==0&&New_player.skillA_direction.y<0){
             transform.rotation=Quaternion.Euler(0,0,270);
         }else{
-            transform.rotation=Quaternion.Euler(0,0,180+Mathf.Atan(New_player.skillA_direction.y/New_player.skillA_direction.x)*180/3.14159265f);
+            transform.rotation=Quaternion.Euler(0,0,180+Mathf.Atan(New_player.skillA_direction.y/New_player.skillA_direction.x)*180/Mathf.PI);
         }
     }
     void Update()

@@ -48,6 +48,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)System.Math.PI;
         public static float Atan(float f) => (float)System.Math.Atan(f);
     }
 
