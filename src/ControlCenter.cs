@@ -26,7 +26,7 @@ public class ControlCenter : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Player.gameObject.transform.position = new Vector2(summon_block.transform.position.x, summon_block.transform.position.y);
+        Player.transform.position = new Vector2(summon_block.transform.position.x, summon_block.transform.position.y);
     }
     // Update is called once per frame
     void Update()
@@ -88,7 +88,7 @@ public class ControlCenter : MonoBehaviour
             // or isStart.
             if (round == 5)
             {
-                Player.gameObject.GetComponent<New_player>().isVictory();
+                Player.GetComponent<New_player>().isVictory();
                 DetermineTheBestTime();
                 victoryText.GetComponent<Button>().Show();
                 start = false;
@@ -123,9 +123,9 @@ public class ControlCenter : MonoBehaviour
     /// </summary>
     public void isReset()
     {
-        Player.gameObject.transform.position = new Vector2(summon_block.transform.position.x, summon_block.transform.position.y);
+        Player.transform.position = new Vector2(summon_block.transform.position.x, summon_block.transform.position.y);
         start = false;
-        Player.gameObject.GetComponent<Collider2D>().isTrigger = false;
+        Player.GetComponent<Collider2D>().isTrigger = false;
         pauseButton.GetComponent<Button>().Gone();
         startButton.GetComponent<Button>().Gone();
         victoryText.GetComponent<Button>().Gone();
@@ -134,7 +134,7 @@ public class ControlCenter : MonoBehaviour
         _startTime = Time.time;
         StartCoroutine(WaitShow(2f));
         StartCoroutine(Reset());
-        Player.gameObject.GetComponent<New_player>().isReset();
+        Player.GetComponent<New_player>().isReset();
         round = 0;
         soul = 0;
         MainTimer = 0;

@@ -198,7 +198,7 @@ public class New_player : MonoBehaviour
         // With hp 7 and max_hp 10 the bar is 0.7 of its starting width; out-of-range values are
         // clamped first and drawn on a later frame.
         if(hp>=0&&hp<=max_hp){
-            Hp_bar.transform.localScale=new Vector2((float)hp/(float)max_hp*hpbar_max,Hp_bar.transform.localScale.y);
+            Hp_bar.transform.localScale=new Vector2((float)hp/max_hp*hpbar_max,Hp_bar.transform.localScale.y);
         }else if(hp>=max_hp){
             hp=max_hp;
         }else if(hp<=0){
@@ -262,7 +262,7 @@ public class New_player : MonoBehaviour
                         rd.velocity=new Vector2(0,0);
                         gameObject.GetComponent<Collider2D>().isTrigger=true;
                         // Called every frame while dead, not once.
-                        ControlCenter.gameObject.GetComponent<ControlCenter>().isPlayerDeath();
+                        ControlCenter.isPlayerDeath();
                         break;
             }
             if(rd.velocity==new Vector2(0,0)){

@@ -16,7 +16,7 @@ public class PlayerSkill_A : MonoBehaviour
         an=gameObject.GetComponent<Animator>();
         // Direction comes from the static set by New_player just before this object was spawned;
         // distance per second is speed.
-        rd.velocity=new Vector2(New_player.skillA_direction.x,New_player.skillA_direction.y)*speed;
+        rd.velocity=New_player.skillA_direction*speed;
         TofaceMouse();
     }
     

@@ -25,7 +25,7 @@ public class Soul : MonoBehaviour
             // Velocity is 10 times the offset to the player, so the soul slows as it closes in;
             // ControlCenter must already be set by OnTriggerStay2D or this throws.
             player_position=new Vector2(ControlCenter.PlayerTransform.position.x-transform.position.x,ControlCenter.PlayerTransform.position.y-transform.position.y);
-            rd.velocity=new Vector2(player_position.x,player_position.y)*10;
+            rd.velocity=player_position*10;
             }
         }
     void OnTriggerEnter2D(Collider2D col)

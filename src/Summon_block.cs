@@ -115,10 +115,9 @@ public class Summon_block : MonoBehaviour
     }
     IEnumerator wolf()
     {
-        int i;
         Vector2 summon_position=new Vector2(0,0);
         // Same four-point choice as Summon; the boss appears there after a 3 s delay.
-        switch(i=Random.Range(1,5))
+        switch(Random.Range(1,5))
             {
                 case 1:
                         summon_position=new Vector2(A.transform.position.x,A.transform.position.y);

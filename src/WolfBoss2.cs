@@ -26,7 +26,7 @@ public class WolfBoss2 : MonsterBehavior
         // hp is clamped and shown next frame.
         if (hp >= 0 && hp <= max_hp)
         {
-            Hp_bar.transform.localScale = new Vector2((float)hp / (float)max_hp * hpbar_max, Hp_bar.transform.localScale.y);
+            Hp_bar.transform.localScale = new Vector2((float)hp / max_hp * hpbar_max, Hp_bar.transform.localScale.y);
         }
         else if (hp >= max_hp) { hp = max_hp; }
         else if (hp <= 0) { hp = 0; }
@@ -175,16 +175,16 @@ public class WolfBoss2 : MonsterBehavior
     }
     IEnumerator Protect_effect(int damage)
     {
-        protect.gameObject.GetComponent<SpriteRenderer>().color = new Color(0f, 255f, 0f, 0.5f);
+        protect.GetComponent<SpriteRenderer>().color = new Color(0f, 255f, 0f, 0.5f);
         hp += damage;
         yield return new WaitForSeconds(0.1f);
-        protect.gameObject.GetComponent<SpriteRenderer>().color = protect_original_color;
+        protect.GetComponent<SpriteRenderer>().color = protect_original_color;
     }
 
     void Start()
     {
         // Captured before any hit so Protect_effect can restore the shield's tint.
-        protect_original_color = protect.gameObject.GetComponent<SpriteRenderer>().color;
+        protect_original_color = protect.GetComponent<SpriteRenderer>().color;
         StartData(30, 3f);
         // The bar's initial x-scale counts as full health.
         hpbar_max = Hp_bar.transform.localScale.x;

@@ -35,7 +35,6 @@ namespace UnityEngine
         internal bool destroyed;
         readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>Host side: a new object is in the scene unless it is a prefab or a prefab's child.</summary>
         public GameObject(string name, GameObject parent = null, bool prefab = false)
