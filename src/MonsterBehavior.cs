@@ -88,14 +88,14 @@ public class MonsterBehavior : MonoBehaviour
             {
                 // When alert: 10% stand still, 10% wander at speed 3, 80% chase the player at
                 // speed.
-                int bre = Random.Range(1, 11);
-                if (bre == 1)
+                int behavior = Random.Range(1, 11);
+                if (behavior == 1)
                 {
                     an.SetBool("run", false);
                     rd.velocity = new Vector2(0, 0);
                     
                 }
-                else if (bre == 2)
+                else if (behavior == 2)
                 {
                     an.SetBool("run", true);
                     var direction = new Vector2(Random.Range(-1f, 1f), Random.Range(-1f, 1f));

@@ -15,18 +15,18 @@ public class Summon_block : MonoBehaviour
     public GameObject WolfBoss;
     public GameObject cleaner;
 
-    void Summon(int a)
+    void Summon(int count)
     {   //總共召喚的怪
-        for(int n=0;n<a;n++)
+        for(int n=0;n<count;n++)
         {   
             // Random.Range with integers excludes the upper bound, so 1..4 picks one of four spawn
             // points.
-            int x=Random.Range(1,5); // 四個地點隨機 公式常式注意(min=1;max=n(你想要的隨機定義域);(1=1)&(x<n+1))
+            int point=Random.Range(1,5); // 四個地點隨機 公式常式注意(min=1;max=n(你想要的隨機定義域);(1=1)&(x<n+1))
             // Values 1..7 give monster A 3/7 of the time, B 3/7 and C 1/7.
-            int y=Random.Range(1,8);//     switch的隨機範圍顯示號決定在分配怪物數量
+            int kind=Random.Range(1,8);//     switch的隨機範圍顯示號決定在分配怪物數量
             Vector2 spawn=new Vector2(0,0);
             GameObject monster=monsterA;
-            switch(x)
+            switch(point)
             {
                 case 1:
                         spawn=new Vector2(A.transform.position.x,A.transform.position.y);
@@ -41,7 +41,7 @@ public class Summon_block : MonoBehaviour
                         spawn=new Vector2(D.transform.position.x,D.transform.position.y);
                         break;  
             }
-            switch(y)
+            switch(kind)
             {        
                 case 1:
                         monster=monsterA;

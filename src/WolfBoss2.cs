@@ -36,8 +36,8 @@ public class WolfBoss2 : MonsterBehavior
     {
         // Random.Range with ints excludes the upper bound, so 2 or 3 minions spawn within ±3
         // units.
-        int q = Random.Range(2, 4);
-        for (int i = 0; i < q; i++)
+        int count = Random.Range(2, 4);
+        for (int i = 0; i < count; i++)
         {
 
             Vector2 armypos = new Vector2(transform.position.x + Random.Range(-3f, 3f), transform.position.y + Random.Range(-3f, 3f));
@@ -148,16 +148,16 @@ public class WolfBoss2 : MonsterBehavior
                 attrandom = Random.Range(1, 11);
                 if (attrandom <= 8)
                 {
-                    int e = Random.Range(1, 11);
-                    if (e <= 6)
+                    int skill = Random.Range(1, 11);
+                    if (skill <= 6)
                     {
                         Skill_dash();
                     }
-                    else if (e <= 8)
+                    else if (skill <= 8)
                     {
                         Skill_summon();
                     }
-                    else if (e <= 10)
+                    else if (skill <= 10)
                     {
                         an.SetBool("att", true);
                         Skill_bom();
