@@ -152,14 +152,8 @@ public class New_player : MonoBehaviour
         }else{
              spawn=new Vector2(transform.position.x+0.9f,transform.position.y+0.85f);
         }
-        if(GetComponent<SpriteRenderer>().flipX==true)
-        {
         // The spawn point is put on the screen, so the shot flies from it at the mouse cursor.
         skillA_direction = ((Vector2)(Input.mousePosition-Camera.main.WorldToScreenPoint(spawn))).normalized;
-
-        }else{
-        skillA_direction = ((Vector2)(Input.mousePosition-Camera.main.WorldToScreenPoint(spawn))).normalized;
-        }
         // The projectile reads skillA_direction in its own Start, so the static must be set before
         // this Instantiate and before another shot overwrites it.
         Instantiate(skillA,spawn,Quaternion.identity);
